@@ -1,0 +1,6 @@
+using System;
+
+[Serializable]
+public struct Boundary {
+    public float xMin, xMax, yMin, yMax;
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class IncomingQuestionShow_Script : MonoBehaviour {
+	public GameObject QuestionPanel;
+	private Text questionPanelQuestionText;
+	private RectTransform questionRectTransform;
+
+	void Start () {
+		questionPanelQuestionText = QuestionPanel.transform.Find("QuestionText").GetComponent<Text>();
+		questionRectTransform = QuestionPanel.GetComponent<RectTransform>();
+	}
+
+	void OnTriggerEnter2D (Collider2D collider) {
+
+    GameObject gameObject = collider.gameObject;
+		if(gameObject.tag == "AnswerList"){
+
+			questionPanelQuestionText.text = SharedValues_Script.Question;
+
+			iTween.MoveBy(QuestionPanel.gameObject, iTween.Hash("x", questionRectTransform.rect.width, "easeType", "easeInOutExpo", "loopType", "none", "delay", 0.1));
+		}
+	}
+}

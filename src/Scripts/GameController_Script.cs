@@ -7,16 +7,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
 
-namespace Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums
-{
-	public enum GameSpeedState
-  {
-		Normal,
-    Fast,
-    Faster
-	}
-}
-
 [Serializable]
 public class GameStatus {
   public float BaseQuestionSpeed = 2.2f;

@@ -237,7 +237,7 @@ public class GameController_Script : MonoBehaviour
     float successPercent = (float) SharedValues_Script.CorrectAnswerCount / (float) SharedValues_Script.TotalQuestionCount;
 
 		endGameScoreText.text = string.Format("{0} Puan!", SharedValues_Script.Score.ToString());
-		endGameCorrectAnswerText.text = string.Format("{0} Doğru! (%{1} Başarı)", 
+		endGameCorrectAnswerText.text = string.Format("{0} Doğru! (%{1:G7} Başarı)", 
 			SharedValues_Script.CorrectAnswerCount.ToString(), successPercent * 100);
     EndGamePanel.SetActive(true);
 

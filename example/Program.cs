@@ -97,7 +97,7 @@ void Show()
         + string.Concat(Enumerable.Range(1, 20).Select(i => State(Scenes.Find($"AnswerCircle{i}")) switch { "right" => 'o', "wrong" => 'x', _ => '.' })));
     Console.WriteLine($"Scenery: background at {Scenes.Find("Background").GetComponent<SpriteRenderer>().material.mainTextureOffset.y:0.00}"
         + $" | hint {Scenes.Find("HintImage").GetComponent<Image>().alpha:0.00}/{Scenes.Find("HintText").GetComponent<Text>().alpha:0.00} | {string.Join(" | ", drawn)}");
-    if (Scenes.Find("EndGamePanel") is GameObject end)
+    if (Scenes.Find("EndGamePanel") != null)
         Console.WriteLine($"End: {Scenes.Find("EndGameScoreText").GetComponent<Text>().text} {Scenes.Find("EndGameCorrectAnswerText").GetComponent<Text>().text}"
             + $" | {Scenes.Find("EndGamePanpan").GetComponent<Image>().sprite?.name}");
 }

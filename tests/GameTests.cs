@@ -75,7 +75,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job01_PlayLoadsTheGameScene()
+    public void PlayLoadsTheGameScene()
     {
         StartMenu();
         Get<PlayButtonScript>("PlayButton").GoToGameScene();
@@ -90,7 +90,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job02_MenuPulsesAndFades()
+    public void MenuPulsesAndFades()
     {
         Application.targetFrameRate = 0;
         StartMenu();
@@ -110,7 +110,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job03_SetUpResetsValuesAndLaysOutCircles()
+    public void SetUpResetsValuesAndLaysOutCircles()
     {
         (SharedValues_Script.Score, SharedValues_Script.CorrectAnswerCount, SharedValues_Script.CurrentQuestion) = (5, 3, 7);
         StartGame();
@@ -128,7 +128,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job04_AQuestionComesAfterTheStartWait()
+    public void AQuestionComesAfterTheStartWait()
     {
         StartGame();
         float start = Time.time;
@@ -143,7 +143,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job05_QuestionPanelSlidesInAndOut()
+    public void QuestionPanelSlidesInAndOut()
     {
         StartGame();
         var panel = Find("QuestionPanel").transform;
@@ -157,7 +157,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job06_SteeringGlidesOneLaneAndStopsAtTheOuterLanes()
+    public void SteeringGlidesOneLaneAndStopsAtTheOuterLanes()
     {
         StartGame();
         var ship = GlobalContainer.PlayerObject.transform;
@@ -179,7 +179,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job07_RightAnswerScoresAndSpeedsUp()
+    public void RightAnswerScoresAndSpeedsUp()
     {
         StartGame();
         var ship = Find("Player");
@@ -202,7 +202,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job08_WrongAnswerShakesAndSlowsDown()
+    public void WrongAnswerShakesAndSlowsDown()
     {
         StartGame();
         var ship = Find("Player");
@@ -219,7 +219,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job09_TheTwentiethAnswerEndsTheGame()
+    public void TheTwentiethAnswerEndsTheGame()
     {
         StartGame();
         for (int question = 1; question < 20; question++)
@@ -247,7 +247,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job10_MenuButtonAndTheRKeyGoBackToTheMenu()
+    public void MenuButtonAndTheRKeyGoBackToTheMenu()
     {
         StartGame();
         GlobalContainer.GameControllerScript.EndGame();
@@ -262,7 +262,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job11_SceneryScrollsFadesAndCleansUp()
+    public void SceneryScrollsFadesAndCleansUp()
     {
         StartGame();
         var material = Get<SpriteRenderer>("Background").material;
@@ -312,7 +312,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job12_TouchDetectorTellsSwipesTapsAndNone()
+    public void TouchDetectorTellsSwipesTapsAndNone()
     {
         Vector2 origin = -Vector2.one;
         Gesture Swipe(float x, float y)
@@ -331,7 +331,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Job13_TextHelperAddsTextsUnderTheCanvas()
+    public void TextHelperAddsTextsUnderTheCanvas()
     {
         StartMenu();
         TextHelper.Canvas = new GameObject("Canvas");

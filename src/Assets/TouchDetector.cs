@@ -1,8 +1,9 @@
 using UnityEngine;
+using Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums;
 
 public static class TouchDetector {
-	public static Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.Gesture Detect(Touch myTouch, ref Vector2 touchOrigin) {
-		Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.Gesture gesture = Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.Gesture.None;
+	public static Gesture Detect(Touch myTouch, ref Vector2 touchOrigin) {
+		Gesture gesture = Gesture.None;
 
 	    if (myTouch.phase == TouchPhase.Began)
 	    {
@@ -17,15 +18,15 @@ public static class TouchDetector {
 
 	        if (Mathf.Abs(x) > Screen.width * 5 / 100) {
 				if (x > 0) {
-					gesture = Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.Gesture.SwipeRight;
+					gesture = Gesture.SwipeRight;
 				}
 				else {
-					gesture = Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.Gesture.SwipeLeft;
+					gesture = Gesture.SwipeLeft;
 				}
 	        }
 	        // is touch
 	        else if (Mathf.Abs(x) <= (Screen.width * 10 / 100) && Mathf.Abs(y) <= (Screen.height * 5 / 100)) {
-	            gesture = Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.Gesture.Tap;
+	            gesture = Gesture.Tap;
 	        }
 	        
 	    }

@@ -6,13 +6,14 @@ using System.Linq;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
+using Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums;
 
 [Serializable]
 public class GameStatus {
   public float BaseQuestionSpeed = 2.2f;
   public float QuestionSpeedMultiplier = 1.2f;
   public float GameSpeedMultiplier = 1f;
-  public Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.GameSpeedState GameSpeedState;
+  public GameSpeedState GameSpeedState;
   public bool IsPlayerAlive = true;
 
   public float QuestionSpeed {
@@ -88,13 +89,13 @@ public class GameController_Script : MonoBehaviour
 
     double gainedScore = 0;
     switch(GetGameSpeedState()){
-      case Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.GameSpeedState.Normal:
+      case GameSpeedState.Normal:
         gainedScore = BaseAnswerPoints * 1;
         break;
-      case Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.GameSpeedState.Fast:
+      case GameSpeedState.Fast:
         gainedScore = BaseAnswerPoints * 1.5;
         break;
-      case Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.GameSpeedState.Faster:
+      case GameSpeedState.Faster:
         gainedScore = BaseAnswerPoints * 2;
         break;
     }
@@ -114,26 +115,26 @@ public class GameController_Script : MonoBehaviour
 		PlayerNotification.SetActive(false);
   }
 
-  public void SetGameSpeedState(Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.GameSpeedState newState){
+  public void SetGameSpeedState(GameSpeedState newState){
     this.GameStatus.GameSpeedState =  newState;
     multiplierImageScript.ChangeImage(newState);
     
     switch(this.GameStatus.GameSpeedState){
-      case Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.GameSpeedState.Normal:
+      case GameSpeedState.Normal:
         topPanelMultiplierText.text = "x1";
         this.GameStatus.GameSpeedMultiplier = 1f;
 
         GlobalContainer.PlayerScript.ChangeEngineVolume (0.4f, 1f);
         GlobalContainer.PlayerScript.ChangeEngineFire (0.4f, 5f, -1.2f);
         break;
-      case Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.GameSpeedState.Fast:
+      case GameSpeedState.Fast:
         topPanelMultiplierText.text = "x2";
         this.GameStatus.GameSpeedMultiplier = 1.5f;
 
         GlobalContainer.PlayerScript.ChangeEngineVolume (0.42f, 1.2f);
         GlobalContainer.PlayerScript.ChangeEngineFire (0.6f, 7f, -1.28f);
         break;
-      case Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.GameSpeedState.Faster:
+      case GameSpeedState.Faster:
        topPanelMultiplierText.text = "x3";
        this.GameStatus.GameSpeedMultiplier = 2f;
 
@@ -143,7 +144,7 @@ public class GameController_Script : MonoBehaviour
     }
   }
 
-  public Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.GameSpeedState GetGameSpeedState()
+  public GameSpeedState GetGameSpeedState()
   {
     return this.GameStatus.GameSpeedState;
   }

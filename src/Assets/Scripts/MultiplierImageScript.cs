@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums;
 
 public class MultiplierImageScript : MonoBehaviour
 {
@@ -17,17 +18,17 @@ public class MultiplierImageScript : MonoBehaviour
     image.sprite = oneMultiplierSprite;
   }
 
-	public void ChangeImage(Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.GameSpeedState state)
+	public void ChangeImage(GameSpeedState state)
 	{
 
     switch(state){
-			case Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.GameSpeedState.Normal:
+			case GameSpeedState.Normal:
         image.sprite = oneMultiplierSprite;
         break;
-			case Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.GameSpeedState.Fast:
+			case GameSpeedState.Fast:
 				image.sprite = twoMultiplierSprite;
         break;
-			case Assets._2DSpaceShooterExample.CompleteProject.SS_Scripts.Enums.GameSpeedState.Faster:
+			case GameSpeedState.Faster:
 				image.sprite = threeMultiplierSprite;
         break;
     }

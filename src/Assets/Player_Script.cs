@@ -266,13 +266,13 @@ public class Player_Script : MonoBehaviour
         while (sqrRemainingDistance > float.Epsilon)
         {
 
-            Vector3 newPostion = Vector3.MoveTowards(
+            Vector3 newPosition = Vector3.MoveTowards(
                 rigidBody.position,
                 end,
                 inverseMoveTime * Time.deltaTime
             );
 
-            rigidBody.MovePosition(newPostion);
+            rigidBody.MovePosition(newPosition);
             sqrRemainingDistance = (transform.position - end).sqrMagnitude;
             yield return null;
         }

@@ -216,8 +216,7 @@ public class GameController_Script : MonoBehaviour
 				int wrongAnswerInt = -1;
 
 				while(wrongAnswerInt == -1 || wrongAnswerInt == answer || previousWrongAnswers.Contains(wrongAnswerInt)){
-					int anotherRandomNum = Random.Range(0, 10);
-                    wrongAnswerInt = anotherRandomNum % 10;
+					wrongAnswerInt = Random.Range(0, 10);
                 }
 
 				previousWrongAnswers[i] = wrongAnswerInt;
@@ -235,7 +234,7 @@ public class GameController_Script : MonoBehaviour
 	{
 		GameFinished = true;
 
-    float successPercent = (float) SharedValues_Script.CorrectAnswerCount / (float) SharedValues_Script.TotalQuestionCount;
+    float successPercent = (float) SharedValues_Script.CorrectAnswerCount / SharedValues_Script.TotalQuestionCount;
 
 		endGameScoreText.text = string.Format("{0} Puan!", SharedValues_Script.Score.ToString());
 		endGameCorrectAnswerText.text = string.Format("{0} Doğru! (%{1:G7} Başarı)", 

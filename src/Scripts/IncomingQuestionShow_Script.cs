@@ -13,12 +13,11 @@ public class IncomingQuestionShow_Script : MonoBehaviour {
 
 	void OnTriggerEnter2D (Collider2D collider) {
 
-    GameObject gameObject = collider.gameObject;
-		if(gameObject.tag == "AnswerList"){
+		if(collider.gameObject.tag == "AnswerList"){
 
 			questionPanelQuestionText.text = SharedValues_Script.Question;
 
-			iTween.MoveBy(QuestionPanel.gameObject, iTween.Hash("x", questionRectTransform.rect.width, "easeType", "easeInOutExpo", "loopType", "none", "delay", 0.1));
+			iTween.MoveBy(QuestionPanel, iTween.Hash("x", questionRectTransform.rect.width, "easeType", "easeInOutExpo", "loopType", "none", "delay", 0.1));
 		}
 	}
 }

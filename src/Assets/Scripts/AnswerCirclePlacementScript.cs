@@ -13,7 +13,7 @@ public class AnswerCirclePlacementScript : MonoBehaviour {
 		
 		for (int i = 0; i < 10; i++)
 		{
-      GameObject go = Instantiate(answerCirclePrefab) as GameObject;
+      GameObject go = Instantiate(answerCirclePrefab);
 			go.transform.parent = gameObject.transform;
 
 			RectTransform goRect = go.GetComponent<RectTransform>();
@@ -32,7 +32,7 @@ public class AnswerCirclePlacementScript : MonoBehaviour {
 
 		for (int i = 10; i < 20; i++)
 		{
-      GameObject go = Instantiate(answerCirclePrefab) as GameObject;
+      GameObject go = Instantiate(answerCirclePrefab);
 			go.transform.parent = gameObject.transform;
 
 			RectTransform goRect = go.GetComponent<RectTransform>();

@@ -11,9 +11,8 @@ public class IncomingQuestionHide_Script : MonoBehaviour {
 
 	void OnTriggerEnter2D (Collider2D collider) {
 
-    GameObject gameObject = collider.gameObject;
-		if(gameObject.tag == "AnswerList"){
-			iTween.MoveBy(QuestionPanel.gameObject, iTween.Hash("x", questionRectTransform.rect.width * -1.0f, "easeType", "easeInOutExpo", "loopType", "none", "delay", 0.1));
+		if(collider.gameObject.tag == "AnswerList"){
+			iTween.MoveBy(QuestionPanel, iTween.Hash("x", questionRectTransform.rect.width * -1.0f, "easeType", "easeInOutExpo", "loopType", "none", "delay", 0.1));
 		}
 	}
 }
